@@ -1,0 +1,6 @@
+using UnityEngine;
+
+
+public class OSX_NativeFullScreen : MonoBehaviour {
+	
+}
