@@ -49,7 +49,7 @@ public class DetailsSectionPanel : MonoBehaviour {
 	public void UpdateData(string _title,string _capital, bool isDisputed, string _data1,string _data2,string _data3, Sprite _flag, MAP_VERSIONS mapVersion){
 		title.text = _title;
 
-		if(mapVersion == MAP_VERSIONS.COUNTRIES){
+		if(mapVersion == MAP_VERSIONS.POLITICAL){
 			// An empty capital is shown as a dash.
 			capital.text = _capital == string.Empty?"-":_capital;
 

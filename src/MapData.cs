@@ -18,7 +18,7 @@ public class MapData
 
 		hasFlag = true;
 
-		if(GameData.instance.gameVersion == GAME_VERSIONS.EARTH)
+		if(GameData.instance.gameVersion == GAME_VERSIONS.WORLD)
 		{
 			if(_mapName.Equals(ConstantsGE.SCENE_USA))
 			{

@@ -9,7 +9,7 @@ public class ScoreGroupData
 	{
 		scoreGroupName = _scoreGroupName;
 
-		if(_gameVersion == GAME_VERSIONS.EARTH)
+		if(_gameVersion == GAME_VERSIONS.WORLD)
 		{
 			if(scoreGroupName.Equals(ConstantsGE.SCOREGROUP_USA))
 			{

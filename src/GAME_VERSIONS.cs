@@ -1,0 +1,12 @@
+public enum GAME_VERSIONS {
+	WORLD,
+	SPAIN,
+	SWEDEN,
+	RUSSIA,
+	FRANCE,
+	USA,
+	CANADA,
+	CHINA,
+	ITALY,
+	MEXICO
+}

@@ -1,0 +1,4 @@
+public enum MORE_APPS_SOURCE {
+	RESOURCES,
+	WEB
+}
