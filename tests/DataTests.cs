@@ -176,7 +176,7 @@ public class DataTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(@"[{""title"": ""Geography"", ""products"": []}]")]
+	[InlineData(@"[{""title"": ""Geography"", ""products"": [{""name"": ""Quiz One"", ""details"": ""Every country of the world, with its capital, its flag, its rivers, its mountains and its regions, in three levels, from easy to expert, for all 7 continents."", ""appStoreLink"": ""https://store.example/one"", ""imageURLString"": """"}]}]")]
 	[InlineData(@"[{""title"": ""Geography"", ""products"": [{""name"": ""Quiz One"", ""details"": ""Every country of the world, with capitals and flags"", ""appStoreLink"": ""https://store.example/one"", ""imageURLString"": ""HOST/icon.png""}, {""name"": ""Quiz Two"", ""details"": ""Rivers and mountains"", ""appStoreLink"": ""https://store.example/two"",")]
 	public void MoreAppsPanel_AShortOrBrokenCatalogueListsNothing(string catalogue)
 	{

@@ -88,6 +88,7 @@ public class MapTests : SceneTest
 		Near(0f, section.position.x);
 		Near(2f, section.localScale.x, 0.2f);
 		Near(0.5f, At<Text>("IS_Q1").color.a, 0.1f);
+		Near(0.5f, At<Image>("IS_Flag").color.a, 0.1f);
 		Engine.Run(0.2f);
 		Assert.Equal((1f, -50f, 1f), (section.localScale.x, section.localPosition.x, At<Text>("IS_Q1").color.a));
 		Assert.Equal("Spain", TextAt("IS_Q1"));
@@ -258,7 +259,9 @@ public class MapTests : SceneTest
 	{
 		Time.deltaTime = 1f / 30f;
 		Map("Europe");
-		Engine.Run(0.55f);
+		Engine.Run(0.4f);
+		Assert.Equal("", TextAt("FPS"));
+		Engine.Run(0.15f);
 		Assert.Equal("30.00 FPS", TextAt("FPS"));
 	}
 

@@ -104,6 +104,7 @@ public class MenuTests : SceneTest
 		Assert.Empty(Find<ScoreManager>().GetHighScores("Europe", "Countries"));
 		Assert.False(At<EMOpenCloseMotion>("Edit Player Panel").isOpen);
 		Assert.Equal("2", TextAt("Players Panel/Jugador/ID"));
+		Assert.Equal(2, PlayerPrefs.GetInt(ConstantsGE.PP_CURRENT_PLAYER_ID));
 		Input("PlayerManager PlayerManager.RemovePlayer");
 		Assert.Equal("3", TextAt("Players Panel/Jugador/ID"));
 		Assert.Equal(3, PlayerPrefs.GetInt(ConstantsGE.PP_CURRENT_PLAYER_ID));
@@ -119,6 +120,7 @@ public class MenuTests : SceneTest
 		scores.SaveScore("Europe", "Flags", 2, 1, 120f, 0.6f, "01:00");
 		scores.SaveScore("Europe", "Flags", 3, 1, 90f, 0.6f, "01:00");
 		scores.SaveScore("Europe", "Flags", 1, 3, 150f, 0.9f, "00:40");
+		scores.SaveScore("Europe", "Flags", 1, 2, 150f, 0.9f, "00:40");
 		scores.SaveScore("Europe", "Flags", 4, 1, 60f, 0.1f, "01:00");
 		scores.SaveScore("Asia", "Flags", 5, 1, 999f, 1f, "01:00");
 		Restart();
@@ -282,6 +284,7 @@ public class MenuTests : SceneTest
 	{
 		Start();
 		Engine.LoadScene("Europe");
+		Assert.Equal(1, Count("Android_BackButtonExit"));
 		Engine.LoadScene("Menu");
 		Engine.Frame();
 		Assert.Equal(1, Count("Android_BackButtonExit"));
