@@ -183,7 +183,6 @@ namespace UnityEngine
 
 	public sealed class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		/// <summary>The first active camera tagged MainCamera.</summary>
