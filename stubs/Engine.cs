@@ -216,39 +216,34 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var coroutine = new Coroutine { owner = owner };
-			coroutine.stack.Push(routine);
+			var coroutine = new Coroutine { owner = owner, routine = routine };
 			Step(coroutine);
-			if (!coroutine.done) coroutines.Add(coroutine);
+			if (coroutine.ready != null) coroutines.Add(coroutine);
 			return coroutine;
 		}
 
-		/// <summary>Runs a coroutine to its next yield, and sets what it waits for.</summary>
+		/// <summary>Runs a coroutine to its next yield, and sets what it waits for; at its end it is dropped.</summary>
 		static void Step(Coroutine c)
 		{
-			while (c.stack.Count > 0)
+			bool more;
+			try { more = c.routine.MoveNext(); }
+			catch (Exception e) { Debug.LogException(e); more = false; }
+			if (!more)
 			{
-				IEnumerator top = c.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e) { Debug.LogException(e); c.stack.Clear(); break; }
-				if (!more) { c.stack.Pop(); continue; }
-				object current = top.Current;
-				if (current is IEnumerator nested) { c.stack.Push(nested); continue; }
-				int frame = Time.frameCount;
-				float until = current is WaitForSeconds w ? Time.time + w.seconds : 0f;
-				c.ready = current switch
-				{
-					WaitForSeconds _ => () => Time.time >= until - 0.0001f,
-					AsyncOperation op => () => op.isDone,
-					WWW www => () => www.isDone,
-					Coroutine other => () => other.done,
-					_ => () => Time.frameCount > frame,
-				};
+				c.ready = null;
+				coroutines.Remove(c);
 				return;
 			}
-			c.done = true;
-			coroutines.Remove(c);
+			object current = c.routine.Current;
+			int frame = Time.frameCount;
+			float until = current is WaitForSeconds w ? Time.time + w.seconds : 0f;
+			c.ready = current switch
+			{
+				WaitForSeconds _ => () => Time.time >= until - 0.0001f,
+				AsyncOperation op => () => op.isDone,
+				WWW www => () => www.isDone,
+				_ => () => Time.frameCount > frame,
+			};
 		}
 	}
 
@@ -257,9 +252,8 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal Func<bool> ready;
-		internal bool done;
 	}
 
 	public sealed class WaitForSeconds : YieldInstruction
