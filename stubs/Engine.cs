@@ -74,13 +74,13 @@ namespace UnityEngine
 			Time.frameCount++;
 			Input.BeginFrame();
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken)) Awake(b);
-			foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started && !b.destroyed))
+			foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started))
 			{
 				b.started = true;
 				Call(b, "Start");
 			}
 			foreach (string step in new[] { "FixedUpdate", "Update" })
-				foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && b.started && !b.destroyed)) Call(b, step);
+				foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && b.started)) Call(b, step);
 			foreach (var due in invokes.Where(i => i.time <= Time.time).ToList())
 			{
 				invokes.Remove(due);
