@@ -177,8 +177,8 @@ public static class Scenes
 		GameObject modes = Obj("Play Modes", canvas);
 		PlayModes playModes = modes.AddComponent<PlayModes>();
 		playModes.showQ1 = Toggle("Q1 Toggle", modes, playModes, "PlayModeChanged", true);
-		playModes.showQ2 = Toggle("Q2 Toggle", modes, playModes, "PlayModeChanged");
-		playModes.showFlag = Toggle("Flag Toggle", modes, playModes, "PlayModeChanged");
+		playModes.showQ2 = Toggle("Q2 Toggle", modes, playModes, "PlayModeChanged", true);
+		playModes.showFlag = Toggle("Flag Toggle", modes, playModes, "PlayModeChanged", true);
 		Add<Initialization>("Initialization", null);
 	}
 

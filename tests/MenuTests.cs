@@ -254,12 +254,10 @@ public class MenuTests : SceneTest
 	public void PlayModes_RestoresTheSavedChoice_AndKeepsOneModeOn()
 	{
 		Start();
-		Input("Q2 Toggle Toggle.isOn true", "Flag Toggle Toggle.isOn true", "Play Modes PlayModes.SavePlayModesSelection");
+		Input("Q1 Toggle Toggle.isOn false", "Flag Toggle Toggle.isOn false", "Play Modes PlayModes.SavePlayModesSelection");
 		Restart();
-		Assert.Equal(new[] { true, true, true }, new[] { IsOn("Q1 Toggle"), IsOn("Q2 Toggle"), IsOn("Flag Toggle") });
-		Input("Q1 Toggle Toggle.isOn false", "Q2 Toggle Toggle.isOn false");
-		Assert.False(IsOn("Q1 Toggle"));
-		Input("Flag Toggle Toggle.isOn false");
+		Assert.Equal(new[] { false, true, false }, new[] { IsOn("Q1 Toggle"), IsOn("Q2 Toggle"), IsOn("Flag Toggle") });
+		Input("Q2 Toggle Toggle.isOn false");
 		Assert.True(IsOn("Q1 Toggle"));
 	}
 
@@ -267,7 +265,7 @@ public class MenuTests : SceneTest
 	public void PlayModes_Disabled_DoesNothing()
 	{
 		Start();
-		Input("Play Modes PlayModes.disabled true", "Q1 Toggle Toggle.isOn false", "Play Modes PlayModes.SavePlayModesSelection");
+		Input("Play Modes PlayModes.disabled true", "Q2 Toggle Toggle.isOn false", "Flag Toggle Toggle.isOn false", "Q1 Toggle Toggle.isOn false", "Play Modes PlayModes.SavePlayModesSelection");
 		Assert.False(IsOn("Q1 Toggle"));
 		Assert.False(PlayerPrefs.HasKey(ConstantsGE.PP_Q1_SELECTED));
 	}
