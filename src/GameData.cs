@@ -434,7 +434,7 @@ public class GameData : MonoBehaviour
 		}
 		else if (sceneName == ConstantsGE.SCENE_USA_RIVERS)
 		{
-			scoreGroup = ConstantsGE.SCOREGROUP_PHYSICAL;
+			scoreGroup = (gameVersion == GAME_VERSIONS.WORLD) ? ConstantsGE.SCOREGROUP_USA : ConstantsGE.SCOREGROUP_PHYSICAL;
 		}
         else if (sceneName == ConstantsGE.SCENE_CANADA_PROVINCES)
 		{

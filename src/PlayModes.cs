@@ -46,7 +46,8 @@ public class PlayModes : MonoBehaviour {
 	public void PlayModeChanged() {
 		if (!disabled) {
 			if ((showQ1 == null || !showQ1.isOn) && (showQ2 == null || !showQ2.isOn) && (showFlag == null || !showFlag.isOn)) {
-				showQ1.isOn = true;
+				if (showQ1 != null)
+					showQ1.isOn = true;
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Linq;
@@ -44,8 +45,14 @@ public class PlayerManager : MonoBehaviour {
 
 		if (File.Exists(filepath)){
 			FileStream file = File.Open (filepath, FileMode.Open, FileAccess.Read);
-			playerData = bf.Deserialize (file) as PlayerData;
-			file.Close ();
+			try {
+				playerData = bf.Deserialize (file) as PlayerData ?? new PlayerData();
+			} catch (SerializationException e) {
+				Debug.LogError ("Unreadable players file, starting with no players: " + e.Message);
+				playerData = new PlayerData();
+			} finally {
+				file.Close ();
+			}
 		} else {
 			playerData = new PlayerData();
 		}

@@ -13,7 +13,7 @@ public class ScoreGroupData
 		{
 			if(scoreGroupName.Equals(ConstantsGE.SCOREGROUP_USA))
 			{
-				playModes = new string[]{ ConstantsGE.PLAYMODE_STATES, ConstantsGE.PLAYMODE_CAPITALS, ConstantsGE.PLAYMODE_FLAGS };
+				playModes = new string[]{ ConstantsGE.PLAYMODE_STATES, ConstantsGE.PLAYMODE_CAPITALS, ConstantsGE.PLAYMODE_FLAGS, ConstantsGE.PLAYMODE_RIVERS };
 			}
 			else
 			{

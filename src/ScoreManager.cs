@@ -43,8 +43,14 @@ public class ScoreManager : MonoBehaviour {
 		bf.Binder = new ScoreDataBinder ();
 		if (File.Exists (filepath)) {
 			FileStream file = File.Open (filepath, FileMode.Open, FileAccess.Read);
-			myData = bf.Deserialize(file) as ScoreData;
-			file.Close ();
+			try {
+				myData = bf.Deserialize(file) as ScoreData ?? new ScoreData ();
+			} catch (SerializationException e) {
+				Debug.LogError ("Unreadable score file, starting with no scores: " + e.Message);
+				myData = new ScoreData ();
+			} finally {
+				file.Close ();
+			}
 		} else {
 			myData = new ScoreData ();
 		}

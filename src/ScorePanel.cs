@@ -59,7 +59,7 @@ public class ScorePanel : MonoBehaviour {
 					timePlayedLabel.text = string.Format ("{0:D2}:{1:D2}", time.Minutes, time.Seconds);
 				else
 					timePlayedLabel.text = string.Format ("{0:D1}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
-				timer = 0f;
+				timer -= 1f;
 			}
 		}
 	}

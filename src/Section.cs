@@ -51,7 +51,7 @@ public class Section {
 		}
 		if (hasFlag) {
 			flagSprite = GameObject.Find ("flag" + code)
-				.GetComponent<SpriteRenderer> ().sprite;
+				?.GetComponent<SpriteRenderer> ().sprite;
 			if (flagSprite == null) {
 				Debug.LogError ("ERROR in " + code + ": no gameobject for flag found");
 			}

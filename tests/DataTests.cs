@@ -73,6 +73,9 @@ public class DataTests : SceneTest
 		Assert.Equal(("Asia", "Rivers", MAP_VERSIONS.RIVERS, false), (world.GetScoreGroup("Asia_Rivers"), world.GetPlayMode("Asia_Rivers", true, false, false), world.MapVersion("Asia_Rivers"), world.HasFlagMap("Asia_Rivers")));
 		Assert.Equal(("Peaks", MAP_VERSIONS.MOUNTAINS), (world.GetPlayMode("Africa_Mountains", false, true, false), world.MapVersion("Africa_Mountains")));
 		Assert.Null(world.GetScoreGroup("Atlantis"));
+		Assert.Contains(world.GetPlayMode("USA_Rivers", true, false, false), world.scoreGroupDataDict[world.GetScoreGroup("USA_Rivers")].playModes);
+		Restart(GAME_VERSIONS.USA);
+		Assert.Equal("Physical", GameData.instance.GetScoreGroup("USA_Rivers"));
 		Restart(GAME_VERSIONS.SPAIN);
 		GameData spain = GameData.instance;
 		Assert.Equal(("Physical", MAP_VERSIONS.MOUNTAINS_SYSTEMS, MAP_VERSIONS.COASTS), (spain.GetScoreGroup("Spain_Coasts"), spain.MapVersion("Spain_MountainSystems"), spain.MapVersion("Spain_Coasts")));

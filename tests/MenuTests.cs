@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using I2.Loc;
 using UnityEngine;
@@ -132,14 +131,22 @@ public class MenuTests : SceneTest
 		Assert.Equal(new[] { 120f, 90f, 60f }, Find<ScoreManager>().GetHighScores("Europe", "Flags").Select(s => s.score));
 	}
 
-	[Fact]
-	public void ScoreManager_RefusesAScoresFileOfAnotherType()
+	/// <summary>A file that the binder refuses or that holds another type, and a file cut short: the game starts afresh.</summary>
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ScoreManager_And_PlayerManager_StartAfreshFromAFileOfAnotherType(bool refusedScores)
 	{
 		using (FileStream file = File.Create(Path.Combine(dataPath, "geoexpert-world-scores.dat")))
-			new BinaryFormatter().Serialize(file, new List<string> { "not scores" });
+			new BinaryFormatter().Serialize(file, refusedScores ? new List<string> { "not scores" } : new List<Score>());
+		using (FileStream file = File.Create(Path.Combine(dataPath, "geoexpert-world-users.dat")))
+			if (refusedScores) new BinaryFormatter().Serialize(file, new List<string> { "not players" }); else file.WriteByte(0);
 		Start();
-		Assert.IsType<SerializationException>(Engine.exceptions[0]);
-		Engine.exceptions.Clear();
+		Assert.Equal(GameData.instance.scoreGroups, At("Options Panel").transform.Cast<Transform>().Select(t => t.name));
+		Assert.Equal("Player", TextAt("Player Panel/Name"));
+		Find<ScoreManager>().SaveScore("Europe", "Flags", 1, 1, 100f, 0.5f, "01:00");
+		Restart();
+		Assert.Equal("100 pts", TextAt("Scores Panel/Flags/Score 1st/Score"));
 	}
 
 	[Fact]
