@@ -75,15 +75,15 @@ public class ScoreManager : MonoBehaviour {
 				WriteData ();
 			}
 		} else {
-			Score scoreSmall = new Score ();
-			scoreSmall.scoreGroup = scoreGroup;
-			scoreSmall.playMode = playMode;
-			scoreSmall.levelCode = levelCode;
-			scoreSmall.playerID = playerID;
-			scoreSmall.score = score;
-			scoreSmall.percentFound = percentFound;
-			scoreSmall.timePlayed = timePlayed;
-			myData.allScores.Add (scoreSmall);
+			Score newScore = new Score ();
+			newScore.scoreGroup = scoreGroup;
+			newScore.playMode = playMode;
+			newScore.levelCode = levelCode;
+			newScore.playerID = playerID;
+			newScore.score = score;
+			newScore.percentFound = percentFound;
+			newScore.timePlayed = timePlayed;
+			myData.allScores.Add (newScore);
 			WriteData ();
 		}
 	}
@@ -91,11 +91,9 @@ public class ScoreManager : MonoBehaviour {
 	private int GetScoreIndex(string scoreGroup, string playMode, int playerID){
 		bool exists = false;
 		int i = 0;
-		bool thisIndex = false;
 		while (!exists && i < myData.allScores.Count()) {
 			Score s = myData.allScores [i];
-			thisIndex = (s.scoreGroup.Equals (scoreGroup) && s.playMode.Equals(playMode) && s.playerID == playerID);
-			exists = thisIndex;
+			exists = (s.scoreGroup.Equals (scoreGroup) && s.playMode.Equals(playMode) && s.playerID == playerID);
 			i++;
 		}
 		i--;
@@ -103,9 +101,8 @@ public class ScoreManager : MonoBehaviour {
 	}
 
 	public List<Score> GetHighScores(string scoreGroup, string playMode) {
-		List<Score> top5 = myData.allScores.Where (s => s.scoreGroup == scoreGroup && s.playMode == playMode)
+		return myData.allScores.Where (s => s.scoreGroup == scoreGroup && s.playMode == playMode)
 			.OrderByDescending(s => s.score).Take(3).ToList();
-		return top5;
 	}
 
 	public void RemovePlayerScores(int playerID) {
