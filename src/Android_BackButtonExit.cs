@@ -27,12 +27,12 @@ public class Android_BackButtonExit : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            AndroidJavaClass activity =
+            AndroidJavaClass unityPlayer =
         new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject obj =
-        activity.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject activity =
+        unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-            obj.Call<bool>("moveTaskToBack", true);
+            activity.Call<bool>("moveTaskToBack", true);
         }
 
     }
