@@ -37,7 +37,7 @@ public class DetailsSectionPanel : MonoBehaviour {
     /// not 1.
     /// </summary>
     private float miLengthAdj = 0.621371f;
-    private float ftAdjSqr = 35.315f;
+    private float ftFlowAdj = 35.315f;
     private float ftAdj = 3.28084f;
 
 
@@ -73,7 +73,7 @@ public class DetailsSectionPanel : MonoBehaviour {
                 flow.text = _data2 != "-" ? FormatNumber(float.Parse(_data2)) + " " + LocalizationManager.GetTermTranslation("m³-s") : "-";
 			} else {
                 length.text = _data1 != "-" ? FormatNumber(float.Parse(_data1) * miLengthAdj) + " " + LocalizationManager.GetTermTranslation("Mi") : "-";
-                flow.text = _data2 != "-" ? FormatNumber(float.Parse(_data2) * ftAdjSqr) + " " + LocalizationManager.GetTermTranslation("ft³-s") : "-";                
+                flow.text = _data2 != "-" ? FormatNumber(float.Parse(_data2) * ftFlowAdj) + " " + LocalizationManager.GetTermTranslation("ft³-s") : "-";                
 			}
 			string translated;
 			// The river mouth name is translated when the term exists; otherwise the raw name is
