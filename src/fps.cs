@@ -24,8 +24,7 @@ public class fps : MonoBehaviour
 		if( timeleft <= 0.0 )
 		{
 			float fps = accum/frames;
-			string format = System.String.Format("{0:F2} FPS",fps);
-			txt.text = format;
+			txt.text = System.String.Format("{0:F2} FPS",fps);
 
 			timeleft = updateInterval;
 			accum = 0.0F;
