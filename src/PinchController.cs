@@ -51,7 +51,7 @@ public class PinchController : MonoBehaviour {
 		}
 	}
 
-	#region Private?
+	#region Private
 	private void ManageTouches ()
 	{
 		if (Input.touchCount >= 2) {
